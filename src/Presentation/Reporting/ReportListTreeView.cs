@@ -393,7 +393,7 @@ namespace Sage.Presentation.Reporting
         {
             TreeNodeAdv resultNode = null;
             int targetIndex = targetNode.Index;
-            if (option == TreeViewHelper.InsertOption.InsertBefore)
+            if (option == TreeViewHelper.InsertOption.Before)
             {
                 newIndex = targetIndex;
             }
