@@ -1,0 +1,103 @@
+using System;
+using System.Data;
+using System.Linq;
+using Sage.Business.AOF;
+using Sage.Business.Reporting;
+using Sage.Presentation.Reporting;
+using Sage.UI.AppShell;
+using Sage.Windows.Forms.CompositeControls;
+using Xunit;
+
+namespace Sage.Reporting.Tests
+{
+    /// <summary>
+    /// The data manager's writes to the report menu database.
+    /// </summary>
+    public class DataManagerTests
+    {
+        [Fact]
+        public void SaveChangesInsertsANewRowAndUpdatesAStoredOne()
+        {
+            using (TestApplication app = new TestApplication())
+            {
+                app.Insert("Reports", "Old", 4);
+                ReportManagerDataManager dataManager = new ReportManagerDataManager(app.Name, new ShellHost());
+                DataChange saved = null;
+                dataManager.DataSaved += delegate { saved = dataManager.LastDataChange; };
+
+                dataManager.AddNewRow();
+                DataRow added = dataManager.LastDataChange.RowChanged;
+                ReportMenuDB.SetReportMenuId(added, -2);
+                Fill(added, "Reports\\Sales", "New");
+                dataManager.SaveChanges(added);
+                Assert.Same(added, saved.RowChanged);
+                Assert.Equal(DataChange.ChangeType.ItemChanged, saved.Type);
+
+                DataRow stored = Row(dataManager, "Old");
+                Fill(stored, "Reports\\Other", "Renamed");
+                ReportMenuDB.SetGroupOrder(stored, 7);
+                dataManager.SaveChanges(stored);
+                Assert.Same(stored, saved.RowChanged);
+                Assert.Equal(new[] { "Reports\\Other|Renamed|Renamed.rpt|7", "Reports\\Sales|New|New.rpt|" }, app.Rows());
+            }
+        }
+
+        [Fact]
+        public void DeleteRowRemovesTheRow()
+        {
+            using (TestApplication app = new TestApplication())
+            {
+                app.Insert("Reports", "Gone", 0);
+                app.Insert("Reports", "Kept", 1);
+                ReportManagerDataManager dataManager = new ReportManagerDataManager(app.Name, new ShellHost());
+                dataManager.DeleteRow(Row(dataManager, "Gone"));
+                Assert.Equal(new[] { "Reports|Kept|Kept.rpt|1" }, app.Rows());
+                Assert.Equal(new[] { "Kept" }, dataManager.ListDataView.Cast<DataRowView>().Select(r => ReportMenuDB.GetName(r.Row)));
+            }
+        }
+
+        [Fact]
+        public void SaveOnMoveWritesOnlyTheGroupPathAndOrder()
+        {
+            using (TestApplication app = new TestApplication())
+            {
+                app.Insert("Reports", "Moved", 0);
+                ReportManagerDataManager dataManager = new ReportManagerDataManager(app.Name, new ShellHost());
+                DataRow row = Row(dataManager, "Moved");
+                Fill(row, "Reports\\Sales", "Renamed");
+                ReportMenuDB.SetGroupOrder(row, 3);
+                dataManager.SaveOnMove(row);
+                Assert.Equal(new[] { "Reports\\Sales|Moved|Moved.rpt|3" }, app.Rows());
+            }
+        }
+
+        [Fact]
+        public void AWriteToARowThatIsGoneIsShownAndThrown()
+        {
+            using (TestApplication app = new TestApplication())
+            {
+                app.Insert("Reports", "Gone", 0);
+                ReportManagerDataManager dataManager = new ReportManagerDataManager(app.Name, new ShellHost());
+                DataRow row = Row(dataManager, "Gone");
+                app.Dispose();
+                string message = "Report \"Gone\" is no longer in the report menu.";
+                Action<Action> fails = write => Assert.Equal(new[] { message }, ReportWindow.Answer(() => Assert.Throws<DataUpdateException>(write)));
+                fails(() => dataManager.SaveChanges(row));
+                fails(() => dataManager.SaveOnMove(row));
+                fails(() => dataManager.DeleteRow(row));
+            }
+        }
+
+        private static DataRow Row(ReportManagerDataManager dataManager, string name)
+        {
+            return dataManager.ListDataView.Cast<DataRowView>().Single(r => ReportMenuDB.GetName(r.Row) == name).Row;
+        }
+
+        private static void Fill(DataRow row, string groupPath, string name)
+        {
+            ReportMenuDB.SetGroupPath(row, groupPath);
+            ReportMenuDB.SetName(row, name);
+            ReportMenuDB.SetFilePath(row, name + ".rpt");
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using Xunit;
+
+namespace Sage.Reporting.Tests
+{
+    /// <summary>
+    /// Job 1: the start program's window shows the application's report menu.
+    /// </summary>
+    public class StartTests
+    {
+        [Fact]
+        public void WindowShowsTheApplicationsReportsUnderTheirGroups()
+        {
+            using (TestApplication app = new TestApplication())
+            using (TestApplication other = new TestApplication())
+            {
+                app.Insert("Reports\\Sales\\Q", "Q1", 0);
+                app.Insert("Reports\\Sales", "Summary", 0);
+                app.Insert("Reports", "Top", 0);
+                other.Insert("Reports", "Hidden", 0);
+                using (ReportWindow window = new ReportWindow(app))
+                {
+                    Assert.Equal(new[] { "Reports", "Reports\\Top", "Reports\\Sales", "Reports\\Sales\\Summary", "Reports\\Sales\\Q", "Reports\\Sales\\Q\\Q1" }, window.Paths());
+                    Assert.Equal(new[] { 0 }, window.Node("Reports\\Sales\\Q\\Q1").LeftImageIndices);
+                }
+            }
+        }
+    }
+}
