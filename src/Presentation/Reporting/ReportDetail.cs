@@ -226,6 +226,7 @@ namespace Sage.Presentation.Reporting
                 if (s.Contains(@"\"))
                 {
                     MessageBox.Show(this, string.Format(System.Globalization.CultureInfo.CurrentCulture, _string.NO_SLASH_LINE, "Report Name"), _string.REPORT_SETUP_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    throw new ArgumentException();
                 }
             }
             catch (ArgumentException e)
