@@ -451,19 +451,16 @@ namespace Sage.Presentation.Reporting
             // without breaking the enumeration.
             foreach (TreeNodeAdv node in new System.Collections.ArrayList(nodes))
             {
-                // Report nodes are kept; a group with no children is removed from its parent, and
-                // a group with children is searched for empty subgroups.
+                // Report nodes are kept; a group is first searched for empty subgroups, and is
+                // then removed from its parent when no children are left.
                 if (!TreeViewHelper.IsReportNode(node))
                 {
+                    CleanUpUnusedGroupInCollection(node.Nodes);
                     if (node.Nodes.Count == 0)
                     {
                         // Every node reached here lies below the root, so its Parent is not null.
                         TreeNodeAdv palent = node.Parent as TreeNodeAdv;
                         palent.Nodes.Remove(node);
-                    }
-                    else
-                    {
-                        CleanUpUnusedGroupInCollection(node.Nodes);
                     }
                 }
             }
@@ -829,6 +826,7 @@ namespace Sage.Presentation.Reporting
             // 
             // reportTree
             // 
+            this.reportTree.AllowDrop = true;
             this.reportTree.BackgroundColor = new Syncfusion.Drawing.BrushInfo();
             treeNodeAdvStyleInfo1.EnsureDefaultOptionedChild = true;
             treeNodeAdvStyleInfo1.ThemesEnabled = true;
@@ -836,6 +834,11 @@ namespace Sage.Presentation.Reporting
             new Syncfusion.Windows.Forms.Tools.StyleNamePair("Standard", treeNodeAdvStyleInfo1)});
             this.reportTree.Dock = System.Windows.Forms.DockStyle.Fill;
             this.reportTree.AfterSelect += new System.EventHandler(this.reportTree_AfterSelect);
+            this.reportTree.ItemDrag += new System.Windows.Forms.ItemDragEventHandler(this.reportTree_ItemDrag);
+            this.reportTree.QueryContinueDrag += new System.Windows.Forms.QueryContinueDragEventHandler(this.reportTree_QueryContinueDrag);
+            this.reportTree.DragDrop += new System.Windows.Forms.DragEventHandler(this.reportTree_DragDrop);
+            this.reportTree.DragOver += new System.Windows.Forms.DragEventHandler(this.reportTree_DragOver);
+            this.reportTree.DragLeave += new System.EventHandler(this.reportTree_DragLeave);
             // 
             // 
             // 
