@@ -72,7 +72,7 @@ namespace Sage.Reporting.Tests
         }
 
         [Fact]
-        public void AWriteToARowThatIsGoneIsShownAndThrown()
+        public void AFailedWriteIsShownAndThrown()
         {
             using (TestApplication app = new TestApplication())
             {
@@ -80,11 +80,18 @@ namespace Sage.Reporting.Tests
                 ReportManagerDataManager dataManager = new ReportManagerDataManager(app.Name, new ShellHost());
                 DataRow row = Row(dataManager, "Gone");
                 app.Dispose();
-                string message = "Report \"Gone\" is no longer in the report menu.";
-                Action<Action> fails = write => Assert.Equal(new[] { message }, ReportWindow.Answer(() => Assert.Throws<DataUpdateException>(write)));
-                fails(() => dataManager.SaveChanges(row));
-                fails(() => dataManager.SaveOnMove(row));
-                fails(() => dataManager.DeleteRow(row));
+                Func<Action, string> fails = write => ReportWindow.Answer(() => Assert.Throws<DataUpdateException>(write)).Single();
+                string gone = "Report \"Gone\" is no longer in the report menu.";
+                Assert.Equal(gone, fails(() => dataManager.SaveChanges(row)));
+                Assert.Equal(gone, fails(() => dataManager.SaveOnMove(row)));
+                Assert.Equal(gone, fails(() => dataManager.DeleteRow(row)));
+
+                // A new row without a name breaks the schema.
+                dataManager.AddNewRow();
+                DataRow unnamed = dataManager.LastDataChange.RowChanged;
+                ReportMenuDB.SetReportMenuId(unnamed, -2);
+                Assert.StartsWith("Report \"\" could not be written to the report menu: ", fails(() => dataManager.SaveChanges(unnamed)));
+                Assert.Empty(app.Rows());
             }
         }
 

@@ -111,7 +111,7 @@ namespace Sage.Business.Reporting
             }
             catch (NpgsqlException ex)
             {
-                throw new DataUpdateException(string.Format(CultureInfo.CurrentCulture, "Report \"{0}\" could not be saved: {1}", ReportMenuDB.GetName(row), ex.Message), ex);
+                throw new DataUpdateException(string.Format(CultureInfo.CurrentCulture, "Report \"{0}\" could not be written to the report menu: {1}", ReportMenuDB.GetName(row), ex.Message), ex);
             }
 
             if (id == null)
