@@ -14,6 +14,7 @@ missing=()
 command -v mono >/dev/null || missing+=(mono-devel)
 command -v xvfb-run >/dev/null || missing+=(xvfb)
 command -v xauth >/dev/null || missing+=(xauth)
+command -v xdpyinfo >/dev/null || missing+=(x11-utils)
 ls /usr/lib/postgresql/*/bin/postgres >/dev/null 2>&1 || missing+=(postgresql)
 if [ ${#missing[@]} -gt 0 ]; then
   apt-get update -qq
@@ -30,13 +31,20 @@ admin() { runuser -u postgres -- psql -v ON_ERROR_STOP=1 -qAt "$@"; }
 PGPASSWORD=reportmenu PGOPTIONS='-c client_min_messages=warning' \
   psql -v ON_ERROR_STOP=1 -q -h localhost -U reportmenu -d reportmenu -f src/Business/Reporting/ReportMenu.sql
 
+# Runs a command under xvfb-run once its display answers; -ac lets a client in whatever cookie or
+# host name it brings, and Xvfb's own errors go to stderr.
+xvfb() {
+  xvfb-run -a -e /dev/stderr -s '-screen 0 1280x1024x24 -ac' bash -c \
+    'for i in {1..30}; do xdpyinfo >/dev/null 2>&1 && break; sleep 1; done; exec "$@"' xvfb "$@"
+}
+
 case "${1:-}" in
   test)
-    xvfb-run -a dotnet test tests ;;
+    xvfb dotnet test tests ;;
   start)
     dotnet build -v q example
     exe=example/bin/Debug/net48/ReportManagerExample.exe
-    if [ -n "${DISPLAY:-}" ]; then mono "$exe" "${@:2}"; else xvfb-run -a mono "$exe" "${@:2}"; fi ;;
+    if [ -n "${DISPLAY:-}" ]; then mono "$exe" "${@:2}"; else xvfb mono "$exe" "${@:2}"; fi ;;
   *)
     echo "usage: bash run.sh test | bash run.sh start [application]" >&2; exit 2 ;;
 esac
