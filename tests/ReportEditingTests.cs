@@ -70,16 +70,19 @@ namespace Sage.Reporting.Tests
             using (ReportWindow window = new ReportWindow(app))
             {
                 string stored = string.Join(";", app.Rows());
+                string missing = "/no/such/file.rpt", text = ReportWindow.NewFile(".txt");
                 var cases = new[]
                 {
-                    new { Name = " ", File = ReportWindow.NewFile(".rpt"), Message = "Value cannot be an empty string." },
-                    new { Name = "A\\B", File = ReportWindow.NewFile(".rpt"), Message = "Remove slash or backslash at the end of the string." },
-                    new { Name = "Annual", File = "/no/such/file.rpt", Message = "Report %s not exist." },
-                    new { Name = "Annual", File = ReportWindow.NewFile(".txt"), Message = "Unknown file format: " },
+                    new { Group = "Misc\\", Name = "Annual", File = ReportWindow.NewFile(".rpt"), Message = "Group Reports\\Misc\\ is not suitable for a report item.\nExample: groupName\\reportName" },
+                    new { Group = "", Name = " ", File = ReportWindow.NewFile(".rpt"), Message = "Value cannot be an empty string." },
+                    new { Group = "", Name = "A\\B", File = ReportWindow.NewFile(".rpt"), Message = "Remove slash or backslash at the end of the string." },
+                    new { Group = "", Name = "Annual", File = missing, Message = "Report " + missing + " not exist." },
+                    new { Group = "", Name = "Annual", File = text, Message = "Unknown file format: " + text },
                 };
                 foreach (var check in cases)
                 {
                     window.Select("Reports\\Top");
+                    window.TypeGroup(check.Group);
                     window.Name.Text = check.Name;
                     window.FilePath.Text = check.File;
                     Assert.Equal(new[] { check.Message }, ReportWindow.Answer(() => window.Click("Save")));

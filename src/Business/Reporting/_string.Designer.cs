@@ -56,7 +56,7 @@ namespace Sage.Business.Reporting {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Report %s not exist..
+        ///   Looks up a localized string similar to Report {0} not exist..
         /// </summary>
         internal static string FILE_NOT_EXIST {
             get {
@@ -65,7 +65,7 @@ namespace Sage.Business.Reporting {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Unknown file format: .
+        ///   Looks up a localized string similar to Unknown file format: {0}.
         /// </summary>
         internal static string FILE_TYPE_INVALID {
             get {
@@ -74,7 +74,7 @@ namespace Sage.Business.Reporting {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Group %s is not suitable for a report item.
+        ///   Looks up a localized string similar to Group {0} is not suitable for a report item.
         ///Example: groupName\reportName.
         /// </summary>
         internal static string GROUP_PATH_FORMAT {

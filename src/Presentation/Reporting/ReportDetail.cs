@@ -4,7 +4,7 @@
  * Title, GroupPath and FilePath properties read them back, with group paths stored as "Reports" or
  * "Reports\<group>" but shown without that prefix. The combo box starts with only the current
  * group and is refilled from the OnBrowsingGroup callback each time its list opens. ValidateFields
- * checks the name and the file before a caller reads the properties.
+ * checks the group, the name and the file before a caller reads the properties.
  */
 using System;
 using System.Collections.Generic;
@@ -143,11 +143,12 @@ namespace Sage.Presentation.Reporting
         /// <returns>True if validated, False if validation fails</returns>
         public bool ValidateFields()
         {
-            // Runs the name check before the file check. Each check shows its own message box,
-            // focuses its field and throws ArgumentException, so only the first failure is
-            // reported and the result is false.
+            // Runs the group check, then the name check, then the file check. Each check shows its
+            // own message box, focuses its field and throws ArgumentException, so only the first
+            // failure is reported and the result is false.
             try
             {
+                ValidateGroupPath();
                 ValidateReportName();
                 ValidateFilePath();
             }
@@ -198,14 +199,14 @@ namespace Sage.Presentation.Reporting
                 string[] s = gPath.Split(new Char[] { '\\' });
                 if (s[0] != "Reports")
                 {
-                    MessageBox.Show(this, _string.GROUP_PATH_FORMAT, _string.REPORT_SETUP_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(this, string.Format(System.Globalization.CultureInfo.CurrentCulture, _string.GROUP_PATH_FORMAT, gPath), _string.REPORT_SETUP_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     throw new ArgumentException();
                 }
                 foreach (string item in s)
                 {
                     if (item == string.Empty)
                     {
-                        MessageBox.Show(this, _string.GROUP_PATH_FORMAT, _string.REPORT_SETUP_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(this, string.Format(System.Globalization.CultureInfo.CurrentCulture, _string.GROUP_PATH_FORMAT, gPath), _string.REPORT_SETUP_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         throw new ArgumentException();
                     }
                 }
