@@ -22,6 +22,13 @@ namespace Sage.Reporting.Tests
                 Assert.Equal(new[] { "Sales", "Summary", "Summary.rpt" }, new[] { window.Group.Text, window.Name.Text, Path.GetFileName(window.FilePath.Text) });
                 window.Group.DroppedDown = true;
                 Assert.Equal(new[] { "<root>", "Sales", "Sales\\Q" }, window.Group.Items.Cast<GroupItem>().Select(i => i.Name));
+                window.Group.DroppedDown = false;
+                Assert.Equal(new[] { "Sales", "Reports\\Sales" }, new[] { window.Group.Text, window.Detail.GroupPath });
+
+                // Each report shown gets a new editor, and the one it replaces is released.
+                ReportDetail shown = window.Detail;
+                window.Select("Reports\\Top");
+                Assert.True(shown.IsDisposed);
             }
         }
 
@@ -130,10 +137,16 @@ namespace Sage.Reporting.Tests
                 Assert.Equal(3, app.Rows().Count);
 
                 window.Select("Reports\\Sales\\Summary");
+                ReportDetail shown = window.Detail;
                 window.Click("Delete");
                 Assert.Equal(new[] { "Reports|Top|Top.rpt|0", "Reports\\Sales\\Q|Q1|Q1.rpt|0" }, app.Rows());
                 Assert.DoesNotContain("Reports\\Sales\\Summary", window.Paths());
                 Assert.Empty(window.Panel.Controls);
+                Assert.True(shown.IsDisposed);
+
+                // Save on the blank panel has nothing to save.
+                window.Click("Save");
+                Assert.Equal(2, app.Rows().Count);
             }
         }
 
@@ -141,12 +154,21 @@ namespace Sage.Reporting.Tests
         public void GroupIsShownWithoutItsPrefixAndReadBackWithIt()
         {
             using (TestApplication app = Menu())
-            using (ReportWindow window = new ReportWindow(app))
             {
-                window.Select("Reports\\Top");
-                Assert.Equal(new[] { "<root>", "Reports" }, new[] { window.Group.Text, window.Detail.GroupPath });
-                window.Select("Reports\\Sales\\Summary");
-                Assert.Equal(new[] { "Sales", "Reports\\Sales" }, new[] { window.Group.Text, window.Detail.GroupPath });
+                app.Insert("Reports\\Monthly Reports", "May", 0);
+                using (ReportWindow window = new ReportWindow(app))
+                {
+                    window.Select("Reports\\Top");
+                    Assert.Equal(new[] { "<root>", "Reports" }, new[] { window.Group.Text, window.Detail.GroupPath });
+                    window.Select("Reports\\Sales\\Summary");
+                    Assert.Equal(new[] { "Sales", "Reports\\Sales" }, new[] { window.Group.Text, window.Detail.GroupPath });
+
+                    // Only the leading "Reports" is the prefix; a group may have the word in its name.
+                    window.Select("Reports\\Monthly Reports\\May");
+                    Assert.Equal(new[] { "Monthly Reports", "Reports\\Monthly Reports" }, new[] { window.Group.Text, window.Detail.GroupPath });
+                    window.Group.DroppedDown = true;
+                    Assert.Contains("Monthly Reports", window.Group.Items.Cast<GroupItem>().Select(i => i.Name));
+                }
             }
         }
 

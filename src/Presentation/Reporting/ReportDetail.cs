@@ -80,7 +80,7 @@ namespace Sage.Presentation.Reporting
             ArrayList arrayGroupPath = new ArrayList();
             // Strips the stored prefix for display, so "Reports\Sales" becomes "Sales" and
             // "Reports" becomes empty, which is shown as the root entry with an empty value.
-            string groupPathShort = groupPath.Replace("Reports\\", "").Replace("Reports", "");
+            string groupPathShort = System.Text.RegularExpressions.Regex.Replace(groupPath, @"^Reports\\?", "");
             GroupItem gItem = groupPathShort == string.Empty ? new GroupItem(RootLabel, string.Empty) : new GroupItem(groupPathShort, groupPathShort);
             arrayGroupPath.Add(gItem);
             // Only the current group is bound here; the full list is loaded by
@@ -271,6 +271,7 @@ namespace Sage.Presentation.Reporting
                 // DataChanged.
                 filePath.Text = fileName;
             }
+            dialog.Dispose();
         }
 
         private void groupPathcombo_DropDown(object sender, EventArgs e)
@@ -287,7 +288,7 @@ namespace Sage.Presentation.Reporting
                 {
                     // Each raw path is shortened as in Initialize. A path that shortens to empty
                     // becomes the root entry, kept at its own position in the list.
-                    string temp = path.Replace("Reports\\", "").Replace("Reports", "");
+                    string temp = System.Text.RegularExpressions.Regex.Replace(path, @"^Reports\\?", "");
                     GroupItem item = new GroupItem(temp, temp);
                     if (temp == string.Empty)
                     {
@@ -305,7 +306,11 @@ namespace Sage.Presentation.Reporting
                     groups.Insert(0, new GroupItem(RootLabel, string.Empty));
                 }
 
+                // Rebinding selects the first entry, so the shown group is put back, which selects
+                // its entry again when it is in the list.
+                string current = groupPathcombo.Text;
                 groupPathcombo.DataSource = groups;
+                groupPathcombo.Text = current;
                 groupPathcombo.ResumeLayout();
 
             }
@@ -322,7 +327,7 @@ namespace Sage.Presentation.Reporting
         /// </summary>
         private void groupPathcombo_SelectionChangeCommitted(object sender, EventArgs e)
         {
-            if (groupPathcombo.SelectedItem.ToString() == RootLabel)
+            if (((GroupItem)groupPathcombo.SelectedItem).Name == RootLabel)
             {
                 groupPathcombo.Text = "";
             }

@@ -50,7 +50,10 @@ namespace Sage.Presentation.Reporting
         public void DisplayBlank()
         {
             this.SuspendLayout();
-            // Removes the editor, so CancelChanges does nothing until the next DisplayRow.
+            // Removes and releases the editor, so CancelChanges does nothing until the next
+            // DisplayRow.
+            if (this.Controls.Count > 0)
+                this.Controls[0].Dispose();
             this.Controls.Clear();
             this.ResumeLayout();
         }
@@ -70,14 +73,16 @@ namespace Sage.Presentation.Reporting
             this._oldRow = row.Table.NewRow();
             ReportDatabaseHelper.CopyDataRow(row, this._oldRow);
 
-            // A new editor replaces the old one on each call. The other methods find it as
-            // Controls[0], so it must stay the only child.
+            // A new editor replaces the old one on each call, and the old one is released. The
+            // other methods find it as Controls[0], so it must stay the only child.
             ReportDetail detail = new ReportDetail();
             detail.OnBrowsingGroup += new ReportDetail.BrowsingGroupDelegate(GetGroupPaths);
             detail.DataChanged += new EventHandler(detail_DataChanged);
             detail.Initialize(row);
             this.SuspendLayout();
             detail.Anchor = System.Windows.Forms.AnchorStyles.Top |  System.Windows.Forms.AnchorStyles.Left ;      
+            if (this.Controls.Count > 0)
+                this.Controls[0].Dispose();
             this.Controls.Clear();
             this.Controls.Add(detail);
             this.ResumeLayout();
@@ -125,10 +130,11 @@ namespace Sage.Presentation.Reporting
 
         public bool ValidateAndGetChanges(out object data)
         {
-            ReportDetail detail = this.Controls[0] as ReportDetail;
+            // A blank panel has no editor and nothing to save.
+            ReportDetail detail = this.Controls.Count > 0 ? this.Controls[0] as ReportDetail : null;
             data = null;
 
-            if (!detail.ValidateFields())
+            if (detail == null || !detail.ValidateFields())
                 return false;
 
             if (detail != null)

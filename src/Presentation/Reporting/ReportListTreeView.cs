@@ -187,7 +187,8 @@ namespace Sage.Presentation.Reporting
         /// <returns>Number Of Rows</returns>
         public Int64 RowCount()
         {
-            return this.reportTree.Nodes.Count;
+            // The report rows, not the tree's nodes: the tree holds only the one root at its top.
+            return _dataManager.ListDataView.Count;
         }
 
         /// <summary>

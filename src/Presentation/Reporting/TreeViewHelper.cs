@@ -97,7 +97,7 @@ namespace Sage.Presentation.Reporting
 
             string sourcepath = Sage.Business.Reporting.ReportMenuDB.GetGroupPath(row);
 
-            string path = sourcepath.Replace("Reports", "");
+            string path = System.Text.RegularExpressions.Regex.Replace(sourcepath, "^Reports", "");
 
             if (path.Length > 0 && path[0] == '\\')
             {
