@@ -62,6 +62,8 @@ namespace Sage.Reporting.Tests
                 window.Click("New");
                 Assert.Equal(new[] { "<root>", string.Empty, string.Empty }, new[] { window.Group.Text, window.Name.Text, Path.GetFileName(window.FilePath.Text) });
                 window.TypeGroup("Fresh");
+                window.Group.DroppedDown = true;
+                window.Group.DroppedDown = false;
                 window.Name.Text = "Added";
                 window.FilePath.Text = file;
                 window.Click("Save");

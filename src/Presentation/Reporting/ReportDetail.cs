@@ -306,10 +306,11 @@ namespace Sage.Presentation.Reporting
                     groups.Insert(0, new GroupItem(RootLabel, string.Empty));
                 }
 
-                // Rebinding selects the first entry, so the shown group is put back, which selects
-                // its entry again when it is in the list.
+                // Rebinding selects the first entry, so the shown group is put back: its entry is
+                // selected again, or none is when the group was typed.
                 string current = groupPathcombo.Text;
                 groupPathcombo.DataSource = groups;
+                groupPathcombo.SelectedIndex = groupPathcombo.FindStringExact(current);
                 groupPathcombo.Text = current;
                 groupPathcombo.ResumeLayout();
 
