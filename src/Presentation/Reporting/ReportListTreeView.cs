@@ -73,12 +73,12 @@ namespace Sage.Presentation.Reporting
 
         #endregion
 
-        #region ListRfreshed Event
+        #region ListRefreshed Event
 
         /// <summary>
         /// Event fires when List is Refreshed.
         /// </summary>
-        public event EventHandler<EventArgs> ListRfreshed;
+        public event EventHandler<EventArgs> ListRefreshed;
 
         #endregion
 
@@ -289,7 +289,7 @@ namespace Sage.Presentation.Reporting
         /// </summary>
         /// <param name="resultNode">Node to check path and id.</param>
         /// <param name="newIndex">New position in parent collection.</param>
-        private void SyncronizeNodeData(TreeNodeAdv resultNode, int newIndex)
+        private void SynchronizeNodeData(TreeNodeAdv resultNode, int newIndex)
         {
             // Nodes whose Tag is not a DataRow have nothing written.
             DataRow info = resultNode.Tag as DataRow;
@@ -328,21 +328,21 @@ namespace Sage.Presentation.Reporting
         /// <summary>
         /// Find node by relative path
         /// </summary>
-        /// <param name="p">The path to add.</param>
+        /// <param name="path">The path to find.</param>
         /// <returns>Result node</returns>
-        private TreeNodeAdv FindNodeByPath(string p)
+        private TreeNodeAdv FindNodeByPath(string path)
         {
             // Walks the tree one segment at a time, starting from the top-level nodes, so the path
             // must begin with the root text: 'Reports\Sales\Q1' matches the root, then group
             // Sales, then report Q1.
-            string[] splitted = p.Split('\\');
-            TreeNodeAdvCollection colleciton = this.reportTree.Nodes;
+            string[] splitted = path.Split('\\');
+            TreeNodeAdvCollection collection = this.reportTree.Nodes;
             TreeNodeAdv resultMenuNode = null;
             for (int i = 0; i < splitted.Length; i++)
             {
                 // find the node in collection
                 resultMenuNode = null;
-                foreach (TreeNodeAdv node in colleciton)
+                foreach (TreeNodeAdv node in collection)
                 {
                     // if group node
                     if (node.Text == splitted[i] && (i == (splitted.Length - 1) || node.HasChildren))
@@ -358,7 +358,7 @@ namespace Sage.Presentation.Reporting
                 }
                 else
                 {
-                    colleciton = resultMenuNode.Nodes;
+                    collection = resultMenuNode.Nodes;
                 }
             }
 
@@ -460,8 +460,8 @@ namespace Sage.Presentation.Reporting
                     if (node.Nodes.Count == 0)
                     {
                         // Every node reached here lies below the root, so its Parent is not null.
-                        TreeNodeAdv palent = node.Parent as TreeNodeAdv;
-                        palent.Nodes.Remove(node);
+                        TreeNodeAdv parent = node.Parent as TreeNodeAdv;
+                        parent.Nodes.Remove(node);
                     }
                 }
             }
@@ -525,10 +525,10 @@ namespace Sage.Presentation.Reporting
 
             this.reportTree.ResumeLayout();
 
-            // ListRfreshed is raised only after the rebuild and reselection are complete.
-            if (this.ListRfreshed != null)
+            // ListRefreshed is raised only after the rebuild and reselection are complete.
+            if (this.ListRefreshed != null)
             {
-                this.ListRfreshed(this, new EventArgs());
+                this.ListRefreshed(this, new EventArgs());
             }
         }
 
@@ -699,7 +699,7 @@ namespace Sage.Presentation.Reporting
             
             // Runs even when no target was highlighted; the node's current sibling index and
             // FullPath become its stored order and group path.
-            this.SyncronizeNodeData(sourceNode, sourceNode.Index);
+            this.SynchronizeNodeData(sourceNode, sourceNode.Index);
             // Runs after the move, so a group the report has just left is removed if it is now
             // empty.
             this.CleanUpUnusedGroup();
@@ -710,9 +710,9 @@ namespace Sage.Presentation.Reporting
             _dataManager.SaveOnMove(sourceNode.Tag);
 
             // refresh tree
-            if (this.ListRfreshed != null)
+            if (this.ListRefreshed != null)
             {
-                this.ListRfreshed(this, new EventArgs());
+                this.ListRefreshed(this, new EventArgs());
             }
 
             // select the node
