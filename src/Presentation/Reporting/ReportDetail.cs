@@ -164,7 +164,7 @@ namespace Sage.Presentation.Reporting
             try
             {
                 string filePath = FilePath;
-                ValidateStringNotEmpty("Report File Path", filePath); ;
+                ValidateStringNotEmpty("Report File Path", filePath);
                 // The existence check comes before the extension check, so a missing file reports
                 // only that it does not exist.
                 if (!File.Exists(filePath))
@@ -319,7 +319,6 @@ namespace Sage.Presentation.Reporting
 
         private void groupPathcombo_TextChanged(object sender, EventArgs e)
         {
-            string value = groupPathcombo.Text;
         }
 
         /// <summary>

@@ -140,11 +140,6 @@ namespace Sage.Presentation.Reporting
         {
             foreach (TreeNodeAdv node in nodes)
             {
-                if (node.Tag != null)
-                {
-                    DataRow reportInfo = node.Tag as DataRow;
-                }
-
                 this.AddContextMenuToReportNode(node.Nodes);
             }
         }
@@ -212,8 +207,7 @@ namespace Sage.Presentation.Reporting
                 {
                     // Any node whose Tag is not a DataRow yields null through the as-cast, the
                     // same result as when nothing is selected.
-                    DataRow row = node.Tag as DataRow;
-                    return row;
+                    return node.Tag as DataRow;
                 }
                 else
                 {

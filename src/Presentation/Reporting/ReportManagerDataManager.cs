@@ -11,7 +11,6 @@ using System.Data;
 using System.Windows.Forms;
 using Sage.Windows.Forms.CompositeControls;
 using Sage.UI.AppShell;
-using System.Globalization;
 
 namespace Sage.Presentation.Reporting
 {
@@ -153,8 +152,7 @@ namespace Sage.Presentation.Reporting
             {
                 // Any exception is reported with its message and then rethrown, so the caller
                 // still sees the save fail.
-                string message = string.Format(CultureInfo.CurrentCulture, "{0}", ex.Message);
-                MessageBox.Show(message, string.Format(CultureInfo.CurrentCulture, "Report Set up"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(ex.Message, "Report Set up", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 throw ex;
             }
         }
@@ -220,8 +218,7 @@ namespace Sage.Presentation.Reporting
             {
                 // Only DataUpdateException is shown to the user here; other exceptions pass up to
                 // the caller without a message.
-                string message = string.Format(CultureInfo.CurrentCulture, "{0}", ex.Message);
-                MessageBox.Show(message, string.Format(CultureInfo.CurrentCulture, "Report Set up"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(ex.Message, "Report Set up", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 throw ex;
             }
         }
@@ -279,8 +276,7 @@ namespace Sage.Presentation.Reporting
             {
                 // The failure is shown to the user and rethrown, so reportTree_DragDrop stops
                 // before raising its refresh event.
-                string message = string.Format(CultureInfo.CurrentCulture, "{0}", ex.Message);
-                MessageBox.Show(message, string.Format(CultureInfo.CurrentCulture, "Report Set up"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(ex.Message, "Report Set up", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 throw ex;
             }
         }

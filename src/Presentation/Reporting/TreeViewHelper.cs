@@ -18,7 +18,6 @@ namespace Sage.Presentation.Reporting
             TreeNodeAdv node;
             foreach (DataRowView rowView in view)
             {
-                path = "";
                 node = CreateTreeNodeWithData(rowView.Row, imageIndex, out path);
                 InsertNodeInCollection(root, node, path);
             }
