@@ -7,7 +7,7 @@ using Xunit;
 namespace Sage.Reporting.Tests
 {
     /// <summary>
-    /// Job 9: moving a report by drag and drop in the start program's window.
+    /// Moving a report by drag and drop in the start program's window.
     /// </summary>
     public class DragDropTests
     {

@@ -7,8 +7,8 @@ using Xunit;
 namespace Sage.Reporting.Tests
 {
     /// <summary>
-    /// Jobs 2 to 8: selecting, editing, adding, checking, browsing, cancelling and deleting a
-    /// report in the start program's window, and the rules they rest on.
+    /// Selecting, editing, adding, checking, browsing, cancelling and deleting a report in the
+    /// start program's window, and the rules they rest on.
     /// </summary>
     public class ReportEditingTests
     {

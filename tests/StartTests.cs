@@ -3,7 +3,7 @@ using Xunit;
 namespace Sage.Reporting.Tests
 {
     /// <summary>
-    /// Job 1: the start program's window shows the application's report menu.
+    /// The start program's window shows the application's report menu.
     /// </summary>
     public class StartTests
     {
