@@ -81,9 +81,7 @@ namespace Sage.Presentation.Reporting
             detail.Initialize(row);
             this.SuspendLayout();
             detail.Anchor = System.Windows.Forms.AnchorStyles.Top |  System.Windows.Forms.AnchorStyles.Left ;      
-            if (this.Controls.Count > 0)
-                this.Controls[0].Dispose();
-            this.Controls.Clear();
+            this.DisplayBlank();
             this.Controls.Add(detail);
             this.ResumeLayout();
         }
